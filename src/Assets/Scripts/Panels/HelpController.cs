@@ -1,0 +1,9 @@
+public static class HelpController
+{
+	public static bool tutorial; // флаг сцены: идёт обучение
+
+	public static bool Activate()
+	{
+		return tutorial;
+	}
+}

@@ -1,0 +1,4 @@
+public static class PanelScreenArmy
+{
+	public static int CountPlaceInBarack; // мест для солдат во всех казармах
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BaseInfrastructure : BaseBuilding 
+{
+	public ParticleSystem smoke, smoke2;
+}
