@@ -43,7 +43,7 @@ public static class Engine
 			if(d.Value <= time)
 			{
 				dying.Remove(d);
-				if(d.Key.transform.parent != null) d.Key.transform.parent = null;
+				d.Key.transform.parent = null;
 				Kill(d.Key);
 			}
 		}

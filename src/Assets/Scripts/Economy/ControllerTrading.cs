@@ -17,17 +17,13 @@ public class ControllerTrading : MonoBehaviour
 
 	public static void AddGoods(Goods type, int count)
 	{
-		int have;
-		_this.store.TryGetValue(type, out have);
-		_this.store[type] = have + count;
+		_this.store[type] = _this.store.GetValueOrDefault(type) + count;
 	}
 
 	// склад полон
 	public static bool IsStopCreateGoods(Goods type)
 	{
-		int have;
-		_this.store.TryGetValue(type, out have);
-		return have >= _this.storeLimit;
+		return _this.store.GetValueOrDefault(type) >= _this.storeLimit;
 	}
 
 	public static void NoGoods()
