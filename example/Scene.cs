@@ -44,10 +44,8 @@ public class Scene
 		guiCost = builderRoad.guiCost = Add<MGUINumberCollectionLine>("guiCost");
 		builderRoad.icoGold = new GameObject("icoGold").AddComponent<Renderer>();
 		builderRoad.priceBuildRoad = new BalancePrice { gold = 5 };
-		builderRoad.prefCentralRoad2 = Structure<BaseStructure>("CentralRoad2", Structures.Road2, BuildingClass.Roads, Sizes.x1_z1, EarthTipFor.Structures, 10).gameObject;
-		builderRoad.prefCentralRoad3 = Structure<BaseStructure>("CentralRoad3", Structures.Road3, BuildingClass.Roads, Sizes.x1_z1, EarthTipFor.Structures, 20).gameObject;
-		builderRoad.prefCentralRoad2.GetComponent<BaseStructure>().notRemove = true;
-		builderRoad.prefCentralRoad3.GetComponent<BaseStructure>().notRemove = true;
+		builderRoad.prefCentralRoad2 = Central(Structure<BaseStructure>("CentralRoad2", Structures.Road2, BuildingClass.Roads, Sizes.x1_z1, EarthTipFor.Structures, 10));
+		builderRoad.prefCentralRoad3 = Central(Structure<BaseStructure>("CentralRoad3", Structures.Road3, BuildingClass.Roads, Sizes.x1_z1, EarthTipFor.Structures, 20));
 		builderRoad.pointMarkerRemoveRoad = Mark("MarkRemove");
 		Add<BuilderStructure>("BuilderStructure");
 		Add<StructuresDestroyer>("StructuresDestroyer")._rendererID = new Renderer[] { Add<Renderer>("x1"), Add<Renderer>("x2"), Add<Renderer>("x4"), Add<Renderer>("x8") };
@@ -153,6 +151,13 @@ public class Scene
 		bs.price = new BalancePrice { gold = gold };
 		prefabs[name] = bs.gameObject;
 		return bs;
+	}
+
+	// a central road: never removed by the player
+	private static GameObject Central(BaseStructure road)
+	{
+		road.notRemove = true;
+		return road.gameObject;
 	}
 
 	private static void Grand(BuildingGrand grand)
