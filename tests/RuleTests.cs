@@ -59,10 +59,12 @@ public class RuleTests : Play
 		Click(16, 14); // ore only
 		Click(23, 14); // half off the level
 		Click(20, 13); // over the first one
+		Click(19, 12); // right on the first one
 		Assert.Equal(Structures.Lumberjack, TipAt(20, 13));
 		Assert.Null(At(16, 14));
 		Assert.Null(At(23, 14));
-		Assert.Equal(3, Said("PanelAttention: PlaceForForest"));
+		Assert.Equal(4, Said("PanelAttention: PlaceForForest"));
+		Assert.Equal(970, Gold);
 	}
 
 	[Fact]

@@ -79,6 +79,8 @@ public class MarkForBuild : MonoBehaviour {
 								if(Map.GetEarthTip(vm) != EarthTipFor.None) countBegRass++;
 								// если холм совпадает с тем холмом с которого мы копаем
 								if(Map.GetEarthTip(vm) == onEarth) isNeedStreetHolm = true;
+						}else{
+							isBuildingHere = false;
 						}
 						// Стандарт
 					}else if(Map.IsBarrier(vm) || !Map.IsEarhForBuilding(vm,onEarth)){
