@@ -14,7 +14,7 @@ public class MarkForBuild : MonoBehaviour {
 	public GameObject prefMark;
 	private ListPointsSize listPointsSize;
 	public Mesh meshMarkGreen,meshMarkRed;
-	private Mesh ticMeshMarkGreen,ticMeshMarkRed;
+	private Mesh currentMeshMarkGreen,currentMeshMarkRed;
 	private bool revertMeshToBarier;
 	
 	private BaseStructure baseStructure;
@@ -37,12 +37,12 @@ public class MarkForBuild : MonoBehaviour {
 	private void ScanPoints(){
 		// флаг Hожно или нельзя создавать здание
 		isBuildingHere = true;
-		//колличество бегов
-		int countBegRass = 0;
-		//найдены холмы вдоль или нет
-		bool isStreetHolm = false;
-		//нужны холмы вдоль или нет
-		bool isNeedStreetHolm = false;
+		//колличество точек на земле
+		int countEarthPoints = 0;
+		//найдена свободная точка или нет
+		bool isFreePoint = false;
+		//найдена нужная земля или нет
+		bool isNeedEarth = false;
 		
 		for (int id = 0; id < listPointsSize.Length; id++) {
 			
@@ -74,11 +74,11 @@ public class MarkForBuild : MonoBehaviour {
 					if(onEarth == EarthTipFor.Forest || onEarth == EarthTipFor.Ore){
 						if(!Map.IsBarrier(vm)){
 							// должно встретиться хотябы одна точка свободная
-							isStreetHolm = true;
+							isFreePoint = true;
 								// если точка не пустая
-								if(Map.GetEarthTip(vm) != EarthTipFor.None) countBegRass++;
+								if(Map.GetEarthTip(vm) != EarthTipFor.None) countEarthPoints++;
 								// если холм совпадает с тем холмом с которого мы копаем
-								if(Map.GetEarthTip(vm) == onEarth) isNeedStreetHolm = true;
+								if(Map.GetEarthTip(vm) == onEarth) isNeedEarth = true;
 						}else{
 							isBuildingHere = false;
 						}
@@ -104,20 +104,20 @@ public class MarkForBuild : MonoBehaviour {
 			}
 		}
 		// Если точки попали в дорогу в определенном положении
-		if(isStreetHolm) if(countBegRass != listPointsSize.Length || !isNeedStreetHolm ) isBuildingHere = false;
+		if(isFreePoint) if(countEarthPoints != listPointsSize.Length || !isNeedEarth ) isBuildingHere = false;
 		
 		ScanForTipeBuild();
 		
 		if(IsBuildingHere && revertMeshToBarier){
 			revertMeshToBarier = false;
 			foreach (MeshFilter mf in listMarkMeshes) {
-				mf.mesh = ticMeshMarkGreen;
+				mf.mesh = currentMeshMarkGreen;
 			}
 		}
 		if(!IsBuildingHere && !revertMeshToBarier){
 			revertMeshToBarier = true;
 			foreach (MeshFilter mf in listMarkMeshes) {
-				mf.mesh = ticMeshMarkRed;
+				mf.mesh = currentMeshMarkRed;
 			}
 		}
 	}
@@ -167,23 +167,23 @@ public class MarkForBuild : MonoBehaviour {
 		}
 	}
 	
-	public static MarkForBuild Create(ListPointsSize lps, EarthTipFor setOnEarth, Structures onSturcure, Mesh pointYesPlace, Mesh pointNoPlace, BuildingClass onClass, Structures onStructureSecond,BaseStructure bs){
-		GameObject markPref = (GameObject)Object.Instantiate(CollectionsPrefabsGame.MarkForBuild);
-		MarkForBuild mfb = markPref.GetComponent<MarkForBuild>();
+	public static MarkForBuild Create(ListPointsSize lps, EarthTipFor setOnEarth, Structures onStructure, Mesh pointYesPlace, Mesh pointNoPlace, BuildingClass onClass, Structures onStructureSecond,BaseStructure bs){
+		GameObject mark = (GameObject)Object.Instantiate(CollectionsPrefabsGame.MarkForBuild);
+		MarkForBuild mfb = mark.GetComponent<MarkForBuild>();
 		mfb.baseStructure = bs;
 		mfb.onEarth = setOnEarth;
-		mfb.onStructure = onSturcure;
+		mfb.onStructure = onStructure;
 		mfb.onStructureSecond = onStructureSecond;
 		mfb.onClass = onClass;
 		mfb.listPointsSize = lps;
 		mfb.GenerateMarkPoints(mfb.listPointsSize);
-		if(pointYesPlace!=null) mfb.ticMeshMarkGreen = pointYesPlace; else mfb.ticMeshMarkGreen = mfb.meshMarkGreen;
-		if(pointNoPlace!=null) mfb.ticMeshMarkRed = pointNoPlace; else mfb.ticMeshMarkRed = mfb.meshMarkRed;
+		if(pointYesPlace!=null) mfb.currentMeshMarkGreen = pointYesPlace; else mfb.currentMeshMarkGreen = mfb.meshMarkGreen;
+		if(pointNoPlace!=null) mfb.currentMeshMarkRed = pointNoPlace; else mfb.currentMeshMarkRed = mfb.meshMarkRed;
 		return mfb;
 	}
 	
-	public static MarkForBuild Create(ListPointsSize lps, EarthTipFor setOnEarth, Structures onSturcure){
-		return Create(lps, setOnEarth, onSturcure, null, null,BuildingClass.None, Structures.None, null);
+	public static MarkForBuild Create(ListPointsSize lps, EarthTipFor setOnEarth, Structures onStructure){
+		return Create(lps, setOnEarth, onStructure, null, null,BuildingClass.None, Structures.None, null);
 	}
 	
 	public static MarkForBuild Create(BaseStructure bs){
