@@ -9,7 +9,7 @@ public class MarkLine : MonoBehaviour {
 	public GameObject prefMark;
 	private Transform[] listMarks = new Transform[MAX_BLOCK_MARK];
 	
-	private GameObject ticPointMarkPref;
+	private GameObject currentPointMarkPref;
 	private EarthTipFor onEarth = EarthTipFor.None;
 	private Structures onStructure = Structures.None;
 	private Structures onStructureSecond = Structures.None;
@@ -35,14 +35,14 @@ public class MarkLine : MonoBehaviour {
 			List<VectorMap> listPoints = new List<VectorMap>();
 			if(check){
 				int timeOut = 0;
-				VectorMap vf2 = startPoint ;
-				listPoints.Add(vf2);
-				while( endPoint.X != vf2.X || endPoint.Z != vf2.Z  ){
-					if(startPoint.X < endPoint.X) vf2 += new VectorMap( 1, 0);
-					if(startPoint.X > endPoint.X) vf2 += new VectorMap(-1, 0);
-					if(startPoint.Z < endPoint.Z) vf2 += new VectorMap( 0, 1);
-					if(startPoint.Z > endPoint.Z) vf2 += new VectorMap( 0,-1);
-					listPoints.Add(vf2);
+				VectorMap point = startPoint ;
+				listPoints.Add(point);
+				while( endPoint.X != point.X || endPoint.Z != point.Z  ){
+					if(startPoint.X < endPoint.X) point += new VectorMap( 1, 0);
+					if(startPoint.X > endPoint.X) point += new VectorMap(-1, 0);
+					if(startPoint.Z < endPoint.Z) point += new VectorMap( 0, 1);
+					if(startPoint.Z > endPoint.Z) point += new VectorMap( 0,-1);
+					listPoints.Add(point);
 					
 					if(++timeOut >= MAX_BLOCK_MARK) break;
 				}
@@ -58,18 +58,18 @@ public class MarkLine : MonoBehaviour {
 	
 	private bool ScanPoints(){
 		
-		bool b = false;
+		bool isMarked = false;
 			amountPoints = 0;
-			VectorMap pickWay = new VectorMap(pickX,pickZ);
+			VectorMap pickPoint = new VectorMap(pickX,pickZ);
 			VectorMap vm = startPoint;
-			VectorMap windowWay = GetMoveTo;
+			VectorMap direction = GetMoveTo;
 			
 			for (int i = 0; i < listMarks.Length; i++) {
 				if(listMarks[i]!= null) listMarks[i].renderer.enabled =  false;
 			}
 			for (int i = 0; i < MAX_BLOCK_MARK; i++) {
 				bool isBarrier = false;
-				bool isWindowRange = true;
+				bool isInRange = true;
 				
 				if(!Map.InRank(vm)){ isBarrier = true; }
 				//Если селект структуры
@@ -114,26 +114,26 @@ public class MarkLine : MonoBehaviour {
 				}
 				
 				//Если движение по линии закончить её
-				if(windowWay.X != 0 && vm.X==pickWay.X) isWindowRange = false;
-				if(windowWay.Z != 0 && vm.Z==pickWay.Z) isWindowRange = false;
-				if(windowWay.X == 0 && windowWay.Z == 0) isWindowRange = false;
+				if(direction.X != 0 && vm.X==pickPoint.X) isInRange = false;
+				if(direction.Z != 0 && vm.Z==pickPoint.Z) isInRange = false;
+				if(direction.X == 0 && direction.Z == 0) isInRange = false;
 				
 				if(isBarrier){
-					vm = vm - windowWay;
+					vm = vm - direction;
 					break;
 				}
-					b = true;
+					isMarked = true;
 					amountPoints++;
 					CreateMark(i,vm);
 					PointNoBarrier(i);
 				
-				if(!isWindowRange) break;
+				if(!isInRange) break;
 				
-				vm += windowWay;
+				vm += direction;
 			}
 		
 		endPoint = vm;
-		return b;
+		return isMarked;
 	}
 	
 	public VectorMap GetEndPoint(){
@@ -148,13 +148,13 @@ public class MarkLine : MonoBehaviour {
 		return amountPoints;
 	}
 	
-	private void CreateMark(int f,VectorMap vFrame){
-		if(listMarks[f]!=null) listMarks[f].renderer.enabled =  true;
+	private void CreateMark(int id,VectorMap vm){
+		if(listMarks[id]!=null) listMarks[id].renderer.enabled =  true;
 		else { 
-			listMarks[f] = ((GameObject)Object.Instantiate(ticPointMarkPref)).transform;
-			listMarks[f].parent = _transform;
+			listMarks[id] = ((GameObject)Object.Instantiate(currentPointMarkPref)).transform;
+			listMarks[id].parent = _transform;
 		}
-		listMarks[f].position = vFrame.GetVector3 + new Vector3(0,0.03f,0);
+		listMarks[id].position = vm.GetVector3 + new Vector3(0,0.03f,0);
 	}
 	
 	private VectorMap GetMoveTo {
@@ -198,18 +198,18 @@ public class MarkLine : MonoBehaviour {
 		return Create(startPoint, onEarth, onStructure, listBlockPoints, scanIsBuildDistanse, null, Structures.None);
 	}
 	
-	public static MarkLine Create(VectorMap startPoint, EarthTipFor onEarth, Structures onStructure, List<VectorMap> listBlockPoints, Structures[] scanIsBuildDistanse, GameObject pointMark2){
-		return Create(startPoint, onEarth, onStructure, listBlockPoints, scanIsBuildDistanse, pointMark2, Structures.None);
+	public static MarkLine Create(VectorMap startPoint, EarthTipFor onEarth, Structures onStructure, List<VectorMap> listBlockPoints, Structures[] scanIsBuildDistanse, GameObject pointMarkPref){
+		return Create(startPoint, onEarth, onStructure, listBlockPoints, scanIsBuildDistanse, pointMarkPref, Structures.None);
 	}
 	
-	public static MarkLine Create(VectorMap startPoint, EarthTipFor onEarth, Structures onStructure, List<VectorMap> listBlockPoints, Structures[] scanIsBuildDistanse, GameObject pointMark2, Structures onStructureSecond){
-		return Create(startPoint, onEarth, onStructure, listBlockPoints, scanIsBuildDistanse, pointMark2, onStructureSecond, BuildingClass.None);
+	public static MarkLine Create(VectorMap startPoint, EarthTipFor onEarth, Structures onStructure, List<VectorMap> listBlockPoints, Structures[] scanIsBuildDistanse, GameObject pointMarkPref, Structures onStructureSecond){
+		return Create(startPoint, onEarth, onStructure, listBlockPoints, scanIsBuildDistanse, pointMarkPref, onStructureSecond, BuildingClass.None);
 	}
 	
-	public static MarkLine Create(VectorMap startPoint, EarthTipFor onEarth, Structures onStructure, List<VectorMap> listBlockPoints, Structures[] scanIsBuildDistanse, GameObject pointMark2, Structures onStructureSecond, BuildingClass onClass){
-		GameObject markPref = (GameObject)Object.Instantiate(CollectionsPrefabsGame.MarkLine);
-		markPref.transform.position = startPoint.GetVector3;
-		MarkLine ml = markPref.GetComponent<MarkLine>();
+	public static MarkLine Create(VectorMap startPoint, EarthTipFor onEarth, Structures onStructure, List<VectorMap> listBlockPoints, Structures[] scanIsBuildDistanse, GameObject pointMarkPref, Structures onStructureSecond, BuildingClass onClass){
+		GameObject mark = (GameObject)Object.Instantiate(CollectionsPrefabsGame.MarkLine);
+		mark.transform.position = startPoint.GetVector3;
+		MarkLine ml = mark.GetComponent<MarkLine>();
 		ml.onEarth = onEarth;
 		ml.onStructure = onStructure;
 		ml.onClass = onClass;
@@ -217,7 +217,7 @@ public class MarkLine : MonoBehaviour {
 		ml.startPoint = startPoint;
 		ml.listBlockPoints = listBlockPoints;
 		ml.scanIsBuildDistanse = scanIsBuildDistanse;
-		if(pointMark2!=null) ml.ticPointMarkPref = pointMark2; else ml.ticPointMarkPref = ml.prefMark;
+		if(pointMarkPref!=null) ml.currentPointMarkPref = pointMarkPref; else ml.currentPointMarkPref = ml.prefMark;
 		return ml;
 	}
 	
