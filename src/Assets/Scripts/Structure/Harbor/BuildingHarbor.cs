@@ -30,7 +30,7 @@ public class BuildingHarbor : BaseTrading
 			if(Map.GetEarthTip(GetVectorMap + lvm[i]) == EarthTipFor.Sea)
 			{
 				// Определим сторону около которой открыто море
-				VectorMap vmFinish = GetVectorMap + lvm[i] - GetVectorMap;
+				VectorMap vmFinish = lvm[i];
 
 				// front - (-1,0)
 				if(vmFinish.Z == -1) keyCurrentSide = 1;
