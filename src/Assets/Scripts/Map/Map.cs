@@ -102,16 +102,16 @@ public class Map : MonoBehaviour {
 		print("Save: "+name);
 	}
 	
-	public void LoadEarth (TextAsset fileOut){
+	public void LoadEarth (TextAsset file){
 		
-		System.IO.StreamReader reader = new System.IO.StreamReader(new System.IO.MemoryStream(fileOut.bytes));
+		System.IO.StreamReader reader = new System.IO.StreamReader(new System.IO.MemoryStream(file.bytes));
 		mapEarth = new EarthTipFor[SIZE_X,SIZE_Z];
 		int errorCount = 0;
 		do{
-			int a = int.Parse(reader.ReadLine());
-			int b = int.Parse(reader.ReadLine());
-			int structure = int.Parse(reader.ReadLine());
-			mapEarth[a,b] = (EarthTipFor) structure;
+			int x = int.Parse(reader.ReadLine());
+			int z = int.Parse(reader.ReadLine());
+			int earth = int.Parse(reader.ReadLine());
+			mapEarth[x,z] = (EarthTipFor) earth;
 			
 			if(errorCount++ > 1000000){
 				Debug.Log("error_load_Earth");

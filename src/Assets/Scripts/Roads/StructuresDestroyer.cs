@@ -17,7 +17,7 @@ public class StructuresDestroyer : MonoBehaviour
 	
 	private float timer;
 
-	private BuilderRoad roadsList;
+	private BuilderRoad builderRoad;
 	
 	void Awake()
 	{
@@ -87,7 +87,7 @@ public class StructuresDestroyer : MonoBehaviour
 
 		// если нашли строение мышкой
 		if(ControllerGameInput.PickingOnStructure() != null
-		&& !roadsList.IsMarkLine())
+		&& !builderRoad.IsMarkLine())
 		{
 			structure = ControllerGameInput.PickingOnStructure();
 
@@ -145,8 +145,8 @@ public class StructuresDestroyer : MonoBehaviour
 			_this.activate = value;
 			if(value == true)
 			{
-				_this.roadsList = BuilderRoad.DistroyRoad();
-				PanelBuildCancel.ActivateRemove(_this.roadsList);
+				_this.builderRoad = BuilderRoad.DistroyRoad();
+				PanelBuildCancel.ActivateRemove(_this.builderRoad);
 			}
 			else
 			{

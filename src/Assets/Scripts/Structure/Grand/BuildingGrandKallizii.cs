@@ -5,7 +5,7 @@ public class BuildingGrandKallizii : BuildingGrand
 	public Renderer men;
 	public MeshScrolling battle;
 
-	private int stadia;
+	private int stage;
 	private float timer;
 
 	public BuildingGrandKallizii()
@@ -26,35 +26,35 @@ public class BuildingGrandKallizii : BuildingGrand
 		{
 			if((timer -= Time.deltaTime) <= 0)
 			{
-				stadia++;
+				stage++;
 
-				if(stadia == 1)
+				if(stage == 1)
 				{
 					timer = Random.Range(15f,25f);
 				}
 
-				if(stadia == 2)
+				if(stage == 2)
 				{
 					ShowMen = true;
 					timer = Random.Range(2f,3f);
 				}
 
-				if(stadia == 3)
+				if(stage == 3)
 				{					
 					ShowBattle = true;
 					timer = Random.Range(10f,15f);
 				}
 
-				if(stadia == 4)
+				if(stage == 4)
 				{
 					ShowBattle = false;
 					timer = Random.Range(1f,2f);
 				}
 
-				if(stadia == 5)
+				if(stage == 5)
 				{
 					ShowMen = false;
-					stadia = 0;
+					stage = 0;
 				}
 			}
 		}
