@@ -112,16 +112,16 @@ public class BuilderRoad : MonoBehaviour
 				oldVm = ml.GetEndPoint();
 
 				guiCost.transform.position = ml.GetEndPoint().GetVector3 + new Vector3(-4,5.5f,-4);
-				int c = 0;
+				int colour = 0;
 				if(price.IsPrice(ml.GetAmountPoints()))
 				{
-					c = 0;
+					colour = 0;
 				}
 				else
 				{
-					c = 1;
+					colour = 1;
 				}
-				guiCost.SetNumber(price.gold * ml.GetAmountPoints(), c);
+				guiCost.SetNumber(price.gold * ml.GetAmountPoints(), colour);
 				icoGold.enabled = true;
 			}
 		}
@@ -263,7 +263,7 @@ public class BuilderRoad : MonoBehaviour
 
 	private void DoDistroyRoad(List<VectorMap> lvm)
 	{
-		List<VectorMap> d = new List<VectorMap>();
+		List<VectorMap> listRemove = new List<VectorMap>();
 
 
 		BaseStructure bs;
@@ -275,7 +275,7 @@ public class BuilderRoad : MonoBehaviour
 
 			if(!bs.notRemove)
 			{
-				d.Add(vm);
+				listRemove.Add(vm);
 			}
 			else
 			{
@@ -284,13 +284,13 @@ public class BuilderRoad : MonoBehaviour
 
 		}
 
-		foreach(VectorMap vm in d)
+		foreach(VectorMap vm in listRemove)
 		{
 			Map.GetBaseStructure(vm).Remove();
 		}
 
 
-		if(d.Count > 0)
+		if(listRemove.Count > 0)
 			Sound.Play(SoundBase.buildDelMini);
 
 		Cansel();
